@@ -60,7 +60,7 @@ namespace ELROREN
         /// <param name="single">原始数据</param>
         /// <param name="usbKey">加密key</param>
         /// <param name="longX1">映射结果</param>
-        public void Encrypt(byte[] single, long kn, long usbKey, out long[][] longX1)
+        public void Encrypt(byte[] single, long kn, long usbKey, ref long[][] longX1)
         {
             long[] ar1Len, ar2Len;
             var arr1 = bytesToLongs(single, out ar1Len);
@@ -196,7 +196,7 @@ namespace ELROREN
         /// </summary>
         /// <param name="y"></param>
         /// <param name="x"></param>
-        public void Decrypt(long[][] y, long usbKey, out byte[,] x, bool isCheckUSBKey = true)
+        public void Decrypt(long[][] y, long usbKey, ref byte[,] x, bool isCheckUSBKey = true)
         {
             long maxLen = -1;
             maxLen = y[0].Length;

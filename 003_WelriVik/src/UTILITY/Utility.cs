@@ -1498,9 +1498,9 @@ namespace UTILITY
         private int SaveSnList(string ckdFilePath,string sn)
         {
             byte[] dataBytes = GlobalVar.utility.GetBytes(sn);
-            byte[] aeskey = Encoding.UTF8.GetBytes("REPLACE_WITH_32_CHAR_AES_KEY____");
+            byte[] aeskey = Encoding.UTF8.GetBytes(@"REPLACE_WITH_32_BYTE_AES_KEY_000");
             byte[] dataBytes1 = AES.AES.AES_Encrypt(dataBytes,aeskey);
-            if (!AES.AES.SaveBytes<byte>(ckdFilePath, dataBytes1))
+            if (!SaveBytes<byte>(ckdFilePath, dataBytes1))
             {
                 return (-1);
             }

@@ -869,6 +869,26 @@ namespace  WelriVik
         }
 
         /// <summary>
+        /// Builds an empty workbook and saves it to fileFullName. Only the workbook is closed; this
+        /// Excel instance stays running until the close-time cleanup kills it.
+        /// </summary>
+        private void New_Excel(string fileFullName)
+        {
+            try
+            {
+                Microsoft.Office.Interop.Excel.Application theExcel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                Microsoft.Office.Interop.Excel.Workbook theBook = theExcel.Workbooks.Add();
+                theBook.SaveAs(fileFullName);
+                theBook.Close();
+                missOffice = false;
+            }
+            catch
+            {
+                missOffice = true;
+            }
+        }
+
+        /// <summary>
         /// Opens the file with a window in a new PowerPoint instance. The second argument is
         /// ReadOnly, msoTrue only in READONLY mode.
         /// </summary>

@@ -137,10 +137,10 @@ namespace WelriVik
             }
             else
             {
-                byte[] fromfile = AES.AES.GetBytesFromFile<byte>(elrorenFileFullName);
+                byte[] fromfile = GlobalVar.utility.GetBytesFromFile<byte>(elrorenFileFullName);
                 var cipherKey = AES.AES.AES_Decrypt(fromfile, KEY);
                 GlobalVar.utility.cELROREN.EK = cipherKey;
-                byte[] mykeytxt = AES.AES.GetBytesFromFile<byte>(mykeyfile[0]);
+                byte[] mykeytxt = GlobalVar.utility.GetBytesFromFile<byte>(mykeyfile[0]);
                 var mykeytxt_decrypt = AES.AES.AES_Decrypt(mykeytxt, KEY);
                 string mykeytxt_string = GlobalVar.utility.GetString(mykeytxt_decrypt);
                 mycdg = mykeytxt_string.Split(',');
