@@ -39,7 +39,7 @@ namespace WelriVik.Tests
             string[] parts = Env.Store("report.docx", content);
 
             Assert.False(File.Exists(Path.Combine(GlobalVar.tempFolder, "report.docx")));
-            Assert.Equal(" Decryption completed", GlobalVar.utility.ProcessFile_restore(RestoreOf(parts, "report.docx")));
+            Assert.Equal("", GlobalVar.utility.ProcessFile_restore(RestoreOf(parts, "report.docx")));
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(GlobalVar.tempFolder, "report.docx")));
         }
 

@@ -324,8 +324,8 @@ namespace UTILITY
                 case -4://miss any encrypted file
                     returnString = allTwoFilesNotFound;
                     break;
-                case 0://successfully dycrypt
-                    returnString = fileRestoreComplete;
+                case 0://successfully dycrypt; an empty string tells the caller to go on
+                    returnString = "";
                     break;
                 case -5://decrypt failed
                     returnString = elrorenName + fileDecryptFailed;
