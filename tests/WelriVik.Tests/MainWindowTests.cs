@@ -98,6 +98,17 @@ namespace WelriVik.Tests
         }
 
         [Fact]
+        public void A_new_presentation_without_PowerPoint_says_it_is_not_installed()
+        {
+            Env.Setup();
+            Assert.Equal(new[] { "MS powerpoint is not  installed!" }, Ui.Run(() =>
+            {
+                frm_word ppt = new frm_word(new Form()) { isNew = true, docType = "PPT", ext = ".pptx", nodeFullPath = GlobalVar.rootFolder };
+                ppt.openDoc();
+            }, "deck"));
+        }
+
+        [Fact]
         public void Opening_a_stored_document_decrypts_it_into_the_temp_folder()
         {
             Env.Setup();

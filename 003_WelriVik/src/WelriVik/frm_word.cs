@@ -818,7 +818,10 @@ namespace  WelriVik
             Microsoft.Office.Interop.PowerPoint.Application theApp = null;
             // This instance is created even when the template is copied. It is a new process, so
             // the close-time cleanup kills it.
-            theApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B")));
+            // Where PowerPoint cannot be started theApp stays null, and the failure is reported
+            // through missOffice as for the other Office programs.
+            try { theApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("91493441-5A91-11CF-8700-00AA0060263B"))); }
+            catch { }
 
             string path = System.Windows.Forms.Application.StartupPath + "\\samplePPT.pptx";
             // Only the file name of fileFullName is kept, joined to tempFolder.
