@@ -22,6 +22,21 @@ namespace WelriVik.Tests
         public Func<string, DialogResult> Answer = text => DialogResult.OK;
         public Action<Form> OnForm = form => { };
 
+        /// <summary>
+        /// Acts once on the first open form of type T, from its own message loop.
+        /// </summary>
+        public Ui When<T>(Action<T> act) where T : Form
+        {
+            bool done = false;
+            OnForm = form =>
+            {
+                if (done || !(form is T)) return;
+                done = true;
+                form.BeginInvoke(new Action(() => act((T)form)));
+            };
+            return this;
+        }
+
         public static List<string> Run(Action body, params string[] inputs)
         {
             Ui ui = new Ui();
