@@ -12,11 +12,6 @@ namespace WelriVik.Tests
     /// </summary>
     public class DialogTests
     {
-        private static T Control<T>(Form owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void FolderSetup_refuses_an_empty_or_a_missing_folder()
         {
@@ -28,10 +23,10 @@ namespace WelriVik.Tests
             {
                 setup = new FolderSetup();
                 setup.Show();
-                Control<TextBox>(setup, "txtFolder1").Text = Path.GetTempPath();
+                Ui.Control<TextBox>(setup, "txtFolder1").Text = Path.GetTempPath();
                 Ui.Click(setup, "btn_ok_Click");
-                Control<TextBox>(setup, "txtFolder2").Text = missing;
-                Control<TextBox>(setup, "txtFolder3").Text = Path.GetTempPath();
+                Ui.Control<TextBox>(setup, "txtFolder2").Text = missing;
+                Ui.Control<TextBox>(setup, "txtFolder3").Text = Path.GetTempPath();
                 Ui.Click(setup, "btn_ok_Click");
                 Assert.False(setup.IsDisposed);
             }));
@@ -46,7 +41,7 @@ namespace WelriVik.Tests
             Assert.Equal(new[] { "Wrong password.", "The new passwords are not the same.", "A password can not hold ',' or ';'.", "A password can not hold ',' or ';'." }, Ui.Run(() =>
             {
                 change.Show();
-                TextBox old = Control<TextBox>(change, "txtOld"), fresh = Control<TextBox>(change, "txtNew"), confirm = Control<TextBox>(change, "txtConfirm");
+                TextBox old = Ui.Control<TextBox>(change, "txtOld"), fresh = Ui.Control<TextBox>(change, "txtNew"), confirm = Ui.Control<TextBox>(change, "txtConfirm");
                 old.Text = "nope";
                 Ui.Click(change, "btn_ok_Click");
                 old.Text = "pw";

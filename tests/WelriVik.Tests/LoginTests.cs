@@ -32,11 +32,6 @@ namespace WelriVik.Tests
             user.Text = "admin";
         }
 
-        private static T Control<T>(Form owner, string name) where T : Control
-        {
-            return (T)owner.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void Login_checks_name_and_password_and_saves_the_name()
         {
@@ -88,7 +83,7 @@ namespace WelriVik.Tests
             string ckd1 = Path.Combine(Path.GetDirectoryName(typeof(Utility).Assembly.Location), "ckd1");
             Ui ui = new Ui().When<FolderSetup>(setup =>
             {
-                for (int i = 0; i < 3; i++) Control<TextBox>(setup, "txtFolder" + (i + 1)).Text = parents[i];
+                for (int i = 0; i < 3; i++) Ui.Control<TextBox>(setup, "txtFolder" + (i + 1)).Text = parents[i];
                 Ui.Click(setup, "btn_ok_Click");
             });
             try
@@ -117,7 +112,7 @@ namespace WelriVik.Tests
         {
             Ui ui = new Ui().When<frm_contact>(contacts =>
             {
-                DataGridView grid = Control<DataGridView>(contacts, "songsDataGridView");
+                DataGridView grid = Ui.Control<DataGridView>(contacts, "songsDataGridView");
                 Ui.Click(contacts, "button1_Click");
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 Ui.Click(contacts, "btn_delete_Click");
@@ -139,9 +134,9 @@ namespace WelriVik.Tests
         {
             Ui ui = new Ui().When<changepwd>(change =>
             {
-                Control<TextBox>(change, "txtOld").Text = "pw";
-                Control<TextBox>(change, "txtNew").Text = "new";
-                Control<TextBox>(change, "txtConfirm").Text = "new";
+                Ui.Control<TextBox>(change, "txtOld").Text = "pw";
+                Ui.Control<TextBox>(change, "txtNew").Text = "new";
+                Ui.Control<TextBox>(change, "txtConfirm").Text = "new";
                 Ui.Click(change, "btn_ok_Click");
             });
             user.Text = "Bob";
@@ -156,8 +151,8 @@ namespace WelriVik.Tests
         {
             Ui ui = new Ui().When<frmLan>(lan =>
             {
-                Control<RadioButton>(lan, "rb_chinese").Checked = true;
-                Control<CheckBox>(lan, "chk_tray").Checked = true;
+                Ui.Control<RadioButton>(lan, "rb_chinese").Checked = true;
+                Ui.Control<CheckBox>(lan, "chk_tray").Checked = true;
                 Ui.Click(lan, "btn_ok_Click");
             });
             ui.Start(() => Ui.Click(form, "language_Click"));
@@ -175,7 +170,7 @@ namespace WelriVik.Tests
             Directory.CreateDirectory(backupTo);
             Ui backup = new Ui().When<frm_backupfolder>(frm =>
             {
-                Control<TextBox>(frm, "textBox2").Text = backupTo;
+                Ui.Control<TextBox>(frm, "textBox2").Text = backupTo;
                 Ui.Click(frm, "button2_Click");
             });
             backup.Start(() => Ui.Click(form, "backup_Click"));
@@ -188,7 +183,7 @@ namespace WelriVik.Tests
             Ui restore = new Ui().When<frm_restore>(frm =>
             {
                 Ui.Click(frm, "button2_Click");
-                Control<ListBox>(frm, "listBox1").SelectedIndex = 0;
+                Ui.Control<ListBox>(frm, "listBox1").SelectedIndex = 0;
                 Ui.Click(frm, "button2_Click");
             });
             restore.Start(() => Ui.Click(form, "restore_Click"));

@@ -125,6 +125,11 @@ namespace WelriVik.Tests
                 .Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
+        public static T Control<T>(Form owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true).Single();
+        }
+
         public static T Field<T>(object owner, string name)
         {
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
