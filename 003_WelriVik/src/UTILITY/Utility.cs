@@ -1498,7 +1498,7 @@ namespace UTILITY
         private int SaveSnList(string ckdFilePath,string sn)
         {
             byte[] dataBytes = GlobalVar.utility.GetBytes(sn);
-            byte[] aeskey = Encoding.UTF8.GetBytes(@"REPLACE_WITH_32_BYTE_AES_KEY_000");
+            byte[] aeskey = Encoding.UTF8.GetBytes("REPLACE_WITH_32_BYTE_AES_KEY_000");
             byte[] dataBytes1 = AES.AES.AES_Encrypt(dataBytes,aeskey);
             if (!SaveBytes<byte>(ckdFilePath, dataBytes1))
             {
