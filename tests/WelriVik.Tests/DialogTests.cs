@@ -37,9 +37,10 @@ namespace WelriVik.Tests
         public void changepwd_refuses_a_wrong_old_password_different_new_ones_and_separators()
         {
             Env.Setup();
-            changepwd change = new changepwd { un = "bob", lstContacts = new[] { new Contact("bob", "pw", 0) }.ToList() };
+            changepwd change = null;
             Assert.Equal(new[] { "Wrong password.", "The new passwords are not the same.", "A password can not hold ',' or ';'.", "A password can not hold ',' or ';'." }, Ui.Run(() =>
             {
+                change = new changepwd { un = "bob", lstContacts = new[] { new Contact("bob", "pw", 0) }.ToList() };
                 change.Show();
                 TextBox old = Ui.Control<TextBox>(change, "txtOld"), fresh = Ui.Control<TextBox>(change, "txtNew"), confirm = Ui.Control<TextBox>(change, "txtConfirm");
                 old.Text = "nope";

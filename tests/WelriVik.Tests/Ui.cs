@@ -6,9 +6,32 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: TestCollectionOrderer("WelriVik.Tests.ByName", "WelriVik.Tests")]
+[assembly: TestCaseOrderer("WelriVik.Tests.ByName", "WelriVik.Tests")]
 
 namespace WelriVik.Tests
 {
+    /// <summary>
+    /// Runs the tests in the order of their names, every time, so that a run is repeatable: all of
+    /// them share one UI thread.
+    /// </summary>
+    public class ByName : ITestCaseOrderer, ITestCollectionOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+        {
+            return testCases.OrderBy(test => test.DisplayName, StringComparer.Ordinal);
+        }
+
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> testCollections)
+        {
+            return testCollections.OrderBy(collection => collection.DisplayName, StringComparer.Ordinal);
+        }
+    }
+
     /// <summary>
     /// Runs a piece of the program on its own STA thread, as its UI thread, and answers the modal
     /// boxes it opens: each message box is recorded and answered with Answer, each inputbox gets
@@ -70,6 +93,12 @@ namespace WelriVik.Tests
             ManualResetEventSlim done = new ManualResetEventSlim();
             work.Add(() =>
             {
+                // An exception from a message would make Mono call Application.Exit; it is the
+                // piece's error instead. Under Mono a window of a disposed form can still be asked
+                // to paint, which fails with ObjectDisposedException: that is Mono's, not the
+                // program's.
+                ThreadExceptionEventHandler failed = (s, e) => { if (error == null && !(e.Exception is ObjectDisposedException)) error = e.Exception; };
+                Application.ThreadException += failed;
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) => Tick();
                 timer.Start();
@@ -79,6 +108,7 @@ namespace WelriVik.Tests
                 // A quit that Application.Exit left behind ends here, not in the next piece.
                 Application.DoEvents();
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
+                Application.ThreadException -= failed;
                 done.Set();
             });
             if (!done.Wait(TimeSpan.FromSeconds(60)))
