@@ -19,15 +19,20 @@ namespace WelriVik.Tests
         /// </summary>
         private static System.Collections.Generic.List<string> Start(params string[] args)
         {
-            try
+            return Ui.Run(() =>
             {
-                return Ui.Run(() => Program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args }));
-            }
-            finally
-            {
-                FieldInfo m = Program.GetField("m", BindingFlags.Static | BindingFlags.NonPublic);
-                ((Mutex)m.GetValue(null)).Dispose();
-            }
+                try
+                {
+                    Program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+                }
+                finally
+                {
+                    Mutex m = (Mutex)Program.GetField("m", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    try { m.ReleaseMutex(); }
+                    catch (ApplicationException) { }
+                    m.Dispose();
+                }
+            });
         }
 
         [Fact]
@@ -36,10 +41,12 @@ namespace WelriVik.Tests
             Assert.Equal(new[] { "File 002 not found. " }, Start());
         }
 
-        [Fact]
-        public void A_letter_outside_the_list_is_refused()
+        [Theory]
+        [InlineData("/Z")]
+        [InlineData("C")]
+        public void A_letter_outside_the_list_or_a_letter_without_its_slash_is_refused(string argument)
         {
-            Assert.Equal(new[] { " parameters is wrong" }, Start("/Z"));
+            Assert.Equal(new[] { " parameters is wrong" }, Start(argument));
         }
 
         [Fact]

@@ -33,12 +33,12 @@ namespace WelriVik
                 if (entry != "")
                 {
                     entry = entry.ToUpper();
-                    // Only the second character of the argument is used, so "/C" gives "C"; the
-                    // trimmed argument must be at least two characters or Substring throws.
-                    s1 = entry.Substring(1, 1);
+                    // Only the second character of the argument is used, so "/C" gives "C"; an
+                    // argument of one character has no letter and counts as wrong.
+                    if (entry.Length > 1) s1 = entry.Substring(1, 1);
                     const string S = "ABCDVEFGHWRSTUYIJKLQ";
                     // A letter outside S ends the program before any window is created.
-                    if (S.IndexOf(s1) == -1)
+                    if (s1 == "" || S.IndexOf(s1) == -1)
                     {
                         MessageBox.Show(" parameters is wrong");
                         return;
