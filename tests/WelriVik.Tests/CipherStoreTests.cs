@@ -110,6 +110,17 @@ namespace WelriVik.Tests
             Assert.Equal(new[] { "admin,,0", "bob,secret,1" }, GlobalVar.utility.readContact().Select(c => c.GetLine()));
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void A_users_file_that_does_not_decrypt_gives_no_users(bool oneToOne)
+        {
+            Env.Setup(oneToOne, "extra pass");
+            GlobalVar.utility.readContact();
+            GlobalVar.AESPass1 = "other pass";
+            Assert.Null(GlobalVar.utility.readContact());
+        }
+
         [Fact]
         public void A_lost_users_file_is_not_made_again()
         {

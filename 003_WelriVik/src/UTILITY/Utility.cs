@@ -795,6 +795,7 @@ namespace UTILITY
                 string sha256 = AES.AES.Sha256Hash(GlobalVar.AESPass1);
                 AESPass = Encoding.UTF8.GetBytes(sha256);
                 x_original = AES.AES.AES_Decrypt(returnBytes, AESPass);
+                if (x_original == null) return -1;
             }
             else
                 x_original= returnBytes;
@@ -1336,6 +1337,7 @@ namespace UTILITY
                 if (File.Exists(fileNameArray[0]))
                 {
                     ret = GlobalVar.utility.Decrypt(elrorenFullNames[0], elrorenFullName, GlobalVar.SPLITNUM, maxFolderNo, true, out x_original,true);
+                    if (ret != 0) return null;
                     lstStr = GlobalVar.utility.GetString(x_original);
                 }
                 else
@@ -1365,6 +1367,7 @@ namespace UTILITY
                 if (filesFound)
                 {
                     ret = GlobalVar.utility.Decrypt(elrorenFullNames, elrorenFullName, GlobalVar.SPLITNUM, maxFolderNo, true, out x_original,true);
+                    if (ret != 0) return null;
                     lstStr = GlobalVar.utility.GetString(x_original);
                 }
                 else

@@ -332,7 +332,7 @@ namespace WelriVik
                             }
 
                             MessageBox.Show(e1);
-                            Application.Exit();
+                            Environment.Exit(0);
                         }
                         else
                         {
