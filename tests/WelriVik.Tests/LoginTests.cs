@@ -130,6 +130,24 @@ namespace WelriVik.Tests
         }
 
         [Fact]
+        public void New_User_refuses_a_name_with_a_separator_and_saves_a_flag_changed_in_the_grid()
+        {
+            Ui ui = new Ui().When<frm_contact>(contacts =>
+            {
+                DataGridView grid = Ui.Control<DataGridView>(contacts, "songsDataGridView");
+                Ui.Click(contacts, "button1_Click");
+                // The user unticks bob's read-only box, and the grid commits the new value.
+                grid.Rows[1].Cells[2].Value = 0;
+                Ui.Click(contacts, "btn_save_Click");
+            });
+            ui.Inputs.Enqueue("eve,1");
+            ui.Start(() => Ui.Click(form, "newuser_Click"));
+
+            Assert.Equal(new[] { " Name can not hold ',' or ';'.", "Exit program, run again." }, ui.Messages);
+            Assert.Equal(new[] { "admin,,0", "bob,pw,0" }, GlobalVar.utility.readContact().Select(c => c.GetLine()));
+        }
+
+        [Fact]
         public void Password_changes_the_users_password_in_the_users_file()
         {
             Ui ui = new Ui().When<changepwd>(change =>

@@ -76,6 +76,7 @@ namespace CONTACT
             this.songsDataGridView.Size = new System.Drawing.Size(601, 468);
             this.songsDataGridView.TabIndex = 0;
             this.songsDataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.songsDataGridView_CellClick);
+            this.songsDataGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.songsDataGridView_CellValueChanged);
             // 
             // btn_delete
             // 

@@ -57,7 +57,8 @@ namespace CONTACT
         /// </summary>
         public string contactStr { get; set; }
         /// <summary>
-        /// Add, delete and password reset set this; Save writes contactStr only when it is true.
+        /// Add, delete, password reset and grid edits set this; Save writes contactStr only when it
+        /// is true.
         /// </summary>
         bool isChanged = false;
 
@@ -65,6 +66,7 @@ namespace CONTACT
         private String s2;
         private String s3;
         private String s4;
+        private String s5;
 
         #endregion Variable
 
@@ -178,12 +180,14 @@ namespace CONTACT
                     s2 = " Name is not empty.";
                     s3 = "New User";
                     s4 = "User Name";
+                    s5 = " Name can not hold ',' or ';'.";
                     break;
                 case 1:
                     s1 = " 名字已经存在。";
                     s2 = " 名字不能空";
                     s3 = "新用户";
                     s4 = "用户名";
+                    s5 = " 名字不能含有 ',' 或 ';'。";
                     break;
             }
 
@@ -194,6 +198,12 @@ namespace CONTACT
                 if (userName == "")
                 {
                     MessageBox.Show(s2);
+                    return;
+                }
+                // ',' and ';' separate the fields and records of contactStr and the users file.
+                if (userName.IndexOfAny(new char[] { ',', ';' }) >= 0)
+                {
+                    MessageBox.Show(s5);
                     return;
                 }
 
@@ -325,6 +335,14 @@ namespace CONTACT
 
         private void songsDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+        }
+
+        /// <summary>
+        /// An edit in the grid, such as the read-only check box, is a change as well.
+        /// </summary>
+        private void songsDataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            isChanged = true;
         }
 
     }
