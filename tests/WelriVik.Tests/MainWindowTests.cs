@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -123,36 +125,105 @@ namespace WelriVik.Tests
             Assert.Equal(content, File.ReadAllBytes(temp));
         }
 
+        private static void Set(frm_word word, string field, object value)
+        {
+            typeof(frm_word).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(word, value);
+        }
+
+        /// <summary>
+        /// Word as frm_word sees it while the document is still open: one window with its caption.
+        /// </summary>
+        private class WordShowing : Microsoft.Office.Interop.Word._Application, Microsoft.Office.Interop.Word.Windows, Microsoft.Office.Interop.Word.Window
+        {
+            public string Caption { get; set; }
+            public Microsoft.Office.Interop.Word.Windows Windows { get { return this; } }
+            public Microsoft.Office.Interop.Word.Documents Documents { get { return null; } }
+            public Microsoft.Office.Interop.Word.Document ActiveDocument { get { return null; } }
+            public bool Visible { get; set; }
+            public IEnumerator GetEnumerator() { yield return this; }
+        }
+
         /// <summary>
         /// What Office would do here is done by the test: it marks the document as opened and
-        /// writes the edited file.
+        /// writes the edited file. Office itself is gone by Close, so asking it fails.
         /// </summary>
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void Close_stores_the_edited_document_in_its_shares_unless_read_only(bool readOnly)
+        [InlineData("report.docx", "word", false)]
+        [InlineData("report.docx", "word", true)]
+        [InlineData("plan.xlsx", "excel", false)]
+        public void Close_stores_the_edited_document_in_its_shares_unless_read_only(string fileName, string docType, bool readOnly)
         {
             Env.Setup();
-            string[] parts = Env.Store("report.docx", new byte[] { 1, 2, 3 });
-            string temp = Path.Combine(GlobalVar.tempFolder, "report.docx");
+            string[] parts = Env.Store(fileName, new byte[] { 1, 2, 3 });
+            string temp = Path.Combine(GlobalVar.tempFolder, fileName);
             GlobalVar.READONLY = readOnly;
             Form main = null;
             Ui.Run(() =>
             {
                 main = new Form();
-                frm_word word = new frm_word(main) { docType = "word", fileName = "report.docx", nodeFullPath = GlobalVar.rootFolder };
+                frm_word word = new frm_word(main) { docType = docType, fileName = fileName, nodeFullPath = GlobalVar.rootFolder };
                 word.Show();
                 word.openDoc();
-                typeof(frm_word).GetField("missOffice", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(word, false);
+                Set(word, "missOffice", false);
                 File.WriteAllBytes(temp, new byte[] { 9, 8, 7, 6 });
                 File.SetLastWriteTime(temp, DateTime.Now.AddMinutes(1));
                 Ui.Click(word, "button3_Click");
                 Assert.True(word.IsDisposed);
+                Assert.True(main.Visible);
             });
             Assert.False(File.Exists(temp));
             byte[] stored;
             Assert.Equal(0, GlobalVar.utility.Decrypt(parts, "", 3, 0, true, out stored, true));
             Assert.Equal(readOnly ? new byte[] { 1, 2, 3 } : new byte[] { 9, 8, 7, 6 }, stored);
+        }
+
+        [Fact]
+        public void Close_keeps_the_edited_copy_while_Word_shows_it_or_while_it_cannot_be_stored()
+        {
+            Env.Setup();
+            Env.Store("my.report.docx", new byte[] { 1, 2, 3 });
+            string temp = Path.Combine(GlobalVar.tempFolder, "my.report.docx");
+            List<string> messages = Ui.Run(() =>
+            {
+                frm_word word = new frm_word(new Form()) { docType = "word", fileName = "my.report.docx", nodeFullPath = GlobalVar.rootFolder };
+                word.Show();
+                word.openDoc();
+                Set(word, "missOffice", false);
+                File.WriteAllBytes(temp, new byte[] { 9 });
+                File.SetLastWriteTime(temp, DateTime.Now.AddMinutes(1));
+                // Where Windows hides extensions, Word shows the name without one.
+                Set(word, "objDoc", new WordShowing { Caption = "my.report" });
+                Ui.Click(word, "button3_Click");
+                Set(word, "objDoc", null);
+                Directory.Delete(GlobalVar.rootFolder[1], true);
+                Ui.Click(word, "button3_Click");
+                Assert.False(word.IsDisposed);
+            });
+            Assert.Equal(new[] { "MS Word is not  installed!", "Microsoft Word is open. Close it please." }, messages.Take(2));
+            Assert.Contains("Encrypt later", messages[2]);
+            Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(temp));
+        }
+
+        [Fact]
+        public void The_main_window_comes_back_when_no_name_is_given_or_Office_fails()
+        {
+            Env.Setup();
+            Env.Store("report.docx", new byte[] { 1 });
+            Ui.Run(() =>
+            {
+                Form main = new Form();
+                main.Show();
+                frm_word word = new frm_word(main) { isNew = true, docType = "word", ext = ".docx", nodeFullPath = GlobalVar.rootFolder };
+                word.Show();
+                Ui.Click(word, "button1_Click");
+                Assert.True(word.IsDisposed && main.Visible);
+
+                word = new frm_word(main) { docType = "word", fileName = "report.docx", nodeFullPath = GlobalVar.rootFolder };
+                word.Show();
+                Ui.Click(word, "button1_Click");
+                Ui.Click(word, "button3_Click");
+                Assert.True(word.IsDisposed && main.Visible);
+            });
         }
 
         [Fact]

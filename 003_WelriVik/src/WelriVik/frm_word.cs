@@ -135,8 +135,8 @@ namespace  WelriVik
         }
         private void button1_Click(object sender, EventArgs e)
         {
-            // The main form is hidden for the whole session and shown again only at the end of
-            // button3_Click.
+            // The main form is hidden for the whole session and shown again when this form
+            // closes.
             m_mainForm.Visible = false;
             if (!isNew) label1.Text = fileName;
             // Open is disabled so openDoc runs at most once per dialog. No path here enables it
@@ -149,15 +149,16 @@ namespace  WelriVik
         /// <summary>
         /// The form has no control box, so this button is the only way to close it, and it carries
         /// the save and process cleanup. It returns early, leaving the form open, while the
-        /// document is still open in Office.
+        /// document is still open in Office or its edits could not be stored.
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
         {
             // missOffice is still true when Office never opened a document. Nothing was restored
-            // or started, so the form just closes.
+            // or started, so the form just closes and the main form shows again.
             if (missOffice)
             {
                 this.Close();
+                this.m_mainForm.Visible = true;
             }
             else
             {
@@ -181,13 +182,14 @@ namespace  WelriVik
                     {
                         try {
                             // objDoc holds the Word Application, not the document, so the cast
-                            // must match docType. The text before the first dot of each window
-                            // caption is compared with the file name without extension. Example:
-                            // "report.docx" matches the caption prefix "report".
+                            // must match docType. A window caption that starts with the file name
+                            // without extension shows the document, whether or not Word shows the
+                            // extension. Example: "my.report.docx" matches the captions
+                            // "my.report.docx" and "my.report".
                             foreach (Microsoft.Office.Interop.Word.Window theWindow in ((Microsoft.Office.Interop.Word._Application)objDoc).Windows)
                             {
                                 // Message the caption
-                                if (theWindow.Caption.Substring(0, theWindow.Caption.IndexOf('.')) == Path.GetFileNameWithoutExtension(fileName))
+                                if (theWindow.Caption.StartsWith(Path.GetFileNameWithoutExtension(fileName)))
                                 {
                                     System.Windows.Forms.MessageBox.Show(e1);
                                     return;
@@ -209,7 +211,9 @@ namespace  WelriVik
                                 }
                             }
                         }
-                        catch(Exception ex) { System.Windows.Forms.MessageBox.Show("miss office"); this.Close(); return; }
+                        // As for Word, an Excel that can no longer be asked has closed the
+                        // workbook, and the edits are stored below.
+                        catch(Exception ex) { }
                     }
                     else
                     {
@@ -229,7 +233,7 @@ namespace  WelriVik
                     }
                  
                 }
-                else { this.Close(); return; }
+                else { this.Close(); this.m_mainForm.Visible = true; return; }
 
 
                 System.IO.FileInfo fileInfo1 = new System.IO.FileInfo(restorFolder + "\\" + fileName);
@@ -240,9 +244,13 @@ namespace  WelriVik
                 if (DateTime.Compare(beforeModifiedTime, afterModifiedTime) != 0)
                 {
                     if(!UTILITY.GlobalVar.READONLY)DoSave();
+                    // DoSave deletes the plaintext copy only after a successful encrypt. While it
+                    // is still there the edits are not stored, so the form stays open for another
+                    // try.
+                    if (System.IO.File.Exists(restorFolder + "\\" + fileName) && !UTILITY.GlobalVar.READONLY) return;
                 }
-                // The plaintext copy is removed here whether or not DoSave ran. File.Delete does
-                // not throw when DoSave has already deleted the file.
+                // The plaintext copy is removed here when it was not edited or the session is
+                // READONLY. File.Delete does not throw when DoSave has already deleted the file.
                 System.IO.File.Delete(restorFolder + "\\" + fileName);
 
 
@@ -449,8 +457,9 @@ namespace  WelriVik
                     else
                     {
                         // Cancel closes the dialog before any snapshot is used or any file is
-                        // written.
+                        // written, and the main form shows again.
                         this.Close();
+                        this.m_mainForm.Visible = true;
                         return;
                     }
 
