@@ -49,9 +49,11 @@ namespace ELROREN
 
         public ELROREN()
         {
-            Stream myStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("FENVINIA.flowers");
-            this.fromExtraBytes = new byte[myStream.Length];
-            myStream.Read(fromExtraBytes, 0, fromExtraBytes.Length);
+            using (Stream myStream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream("FENVINIA.flowers"))
+            {
+                this.fromExtraBytes = new byte[myStream.Length];
+                myStream.Read(fromExtraBytes, 0, fromExtraBytes.Length);
+            }
         }
 
         /// <summary>

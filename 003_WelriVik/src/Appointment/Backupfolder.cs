@@ -132,7 +132,7 @@ namespace Appointment
             {
                 // The cursor is reset only here; on success the form closes instead.
                 this.Cursor = System.Windows.Forms.Cursors.Default;
-                MessageBox.Show("Backup " + e3);
+                MessageBox.Show(e3);
             }
         }
  

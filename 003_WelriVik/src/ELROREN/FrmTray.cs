@@ -174,6 +174,7 @@ namespace ELROREN
                         // loading does not finish until then.
                         WelriVik.FrmED_1 f1 = new WelriVik.FrmED_1();
                         f1.ShowDialog();
+                        f1.Dispose();
                     }
                     break;
                 case "D":

@@ -108,6 +108,7 @@ namespace UTILITY
                 {
                     this.memFailPoint.Dispose();
                 }
+                br.Close();
                 return null;
             }
             try
@@ -159,6 +160,8 @@ namespace UTILITY
             finally
             {
                 if (br != null) br.Close();
+                // The reservation is needed only while the file is read.
+                if (this.memFailPoint != null) this.memFailPoint.Dispose();
             }
             return bytes;
         }
@@ -1116,10 +1119,11 @@ namespace UTILITY
         {
             try
             {
-                StreamWriter sw = new StreamWriter(textFilePath);
-                foreach (string x in strings)
-                    sw.WriteLine(x);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(textFilePath))
+                {
+                    foreach (string x in strings)
+                        sw.WriteLine(x);
+                }
             }
             catch (Exception exp)
             {
@@ -1134,14 +1138,15 @@ namespace UTILITY
             List<string> returnList = new List<string>();
             try
             {
-                StreamReader sr = new StreamReader(textFilePath);
-                string line = sr.ReadLine();
-                while (line != null)
+                using (StreamReader sr = new StreamReader(textFilePath))
                 {
-                    returnList.Add(line);
-                    line = sr.ReadLine();
+                    string line = sr.ReadLine();
+                    while (line != null)
+                    {
+                        returnList.Add(line);
+                        line = sr.ReadLine();
+                    }
                 }
-                sr.Close();
                 if (returnList.Count == 0) return null;
                 return returnList;
             }
