@@ -178,7 +178,7 @@ namespace WelriVik.Tests
         }
 
         [Fact]
-        public void Close_keeps_the_edited_copy_while_Word_shows_it_or_while_it_cannot_be_stored()
+        public void Close_keeps_the_copy_while_Word_holds_or_shows_it_or_while_it_cannot_be_stored()
         {
             Env.Setup();
             Env.Store("my.report.docx", new byte[] { 1, 2, 3 });
@@ -189,6 +189,9 @@ namespace WelriVik.Tests
                 word.Show();
                 word.openDoc();
                 Set(word, "missOffice", false);
+                // Word can no longer be asked, but it still holds the file.
+                using (File.Open(temp, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    Ui.Click(word, "button3_Click");
                 File.WriteAllBytes(temp, new byte[] { 9 });
                 File.SetLastWriteTime(temp, DateTime.Now.AddMinutes(1));
                 // Where Windows hides extensions, Word shows the name without one.
@@ -199,8 +202,8 @@ namespace WelriVik.Tests
                 Ui.Click(word, "button3_Click");
                 Assert.False(word.IsDisposed);
             });
-            Assert.Equal(new[] { "MS Word is not  installed!", "Microsoft Word is open. Close it please." }, messages.Take(2));
-            Assert.Contains("Encrypt later", messages[2]);
+            Assert.Equal(new[] { "MS Word is not  installed!", "Microsoft Word is open. Close it please.", "Microsoft Word is open. Close it please." }, messages.Take(3));
+            Assert.Contains("Encrypt later", messages[3]);
             Assert.Equal(new byte[] { 9 }, File.ReadAllBytes(temp));
         }
 

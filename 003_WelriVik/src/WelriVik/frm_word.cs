@@ -195,7 +195,10 @@ namespace  WelriVik
                                     return;
                                 }
                             }
-                        }catch(Exception ex) { }
+                        }
+                        // A Word that can no longer be asked has closed the document, unless the
+                        // temp file is still held, as for PowerPoint below.
+                        catch(Exception ex) { if (UTILITY.GlobalVar.utility.IsFileinUse(new System.IO.FileInfo(restorFolder + "\\" + fileName))) { System.Windows.Forms.MessageBox.Show(e1); return; } }
                     }
                     else if (docType == "excel")
                     {
@@ -212,8 +215,8 @@ namespace  WelriVik
                             }
                         }
                         // As for Word, an Excel that can no longer be asked has closed the
-                        // workbook, and the edits are stored below.
-                        catch(Exception ex) { }
+                        // workbook, unless the temp file is still held.
+                        catch(Exception ex) { if (UTILITY.GlobalVar.utility.IsFileinUse(new System.IO.FileInfo(restorFolder + "\\" + fileName))) { System.Windows.Forms.MessageBox.Show(e1); return; } }
                     }
                     else
                     {
