@@ -246,11 +246,14 @@ namespace  WelriVik
                 // change. A READONLY session never re-encrypts.
                 if (DateTime.Compare(beforeModifiedTime, afterModifiedTime) != 0)
                 {
-                    if(!UTILITY.GlobalVar.READONLY)DoSave();
-                    // DoSave deletes the plaintext copy only after a successful encrypt. While it
-                    // is still there the edits are not stored, so the form stays open for another
-                    // try.
-                    if (System.IO.File.Exists(restorFolder + "\\" + fileName) && !UTILITY.GlobalVar.READONLY) return;
+                    if(!UTILITY.GlobalVar.READONLY)
+                    {
+                        DoSave();
+                        // DoSave deletes the plaintext copy only after a successful encrypt. While
+                        // it is still there the edits are not stored, so the form stays open for
+                        // another try.
+                        if (System.IO.File.Exists(restorFolder + "\\" + fileName)) return;
+                    }
                 }
                 // The plaintext copy is removed here when it was not edited or the session is
                 // READONLY. File.Delete does not throw when DoSave has already deleted the file.
