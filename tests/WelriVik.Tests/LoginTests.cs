@@ -112,11 +112,11 @@ namespace WelriVik.Tests
         {
             Ui ui = new Ui().When<frm_contact>(contacts =>
             {
-                DataGridView grid = Ui.Control<DataGridView>(contacts, "songsDataGridView");
-                Ui.Click(contacts, "button1_Click");
+                DataGridView grid = Ui.Control<DataGridView>(contacts, "contactsDataGridView");
+                Ui.Click(contacts, "btn_new_Click");
                 grid.CurrentCell = grid.Rows[0].Cells[0];
                 Ui.Click(contacts, "btn_delete_Click");
-                Ui.Click(contacts, "button1_Click_1");
+                Ui.Click(contacts, "button1_Click");
                 grid.CurrentCell = grid.Rows[1].Cells[0];
                 Ui.Click(contacts, "btn_delete_Click");
                 Ui.Click(contacts, "btn_save_Click");
@@ -134,8 +134,8 @@ namespace WelriVik.Tests
         {
             Ui ui = new Ui().When<frm_contact>(contacts =>
             {
-                DataGridView grid = Ui.Control<DataGridView>(contacts, "songsDataGridView");
-                Ui.Click(contacts, "button1_Click");
+                DataGridView grid = Ui.Control<DataGridView>(contacts, "contactsDataGridView");
+                Ui.Click(contacts, "btn_new_Click");
                 // The user unticks bob's read-only box, and the grid commits the new value.
                 grid.Rows[1].Cells[2].Value = 0;
                 Ui.Click(contacts, "btn_save_Click");

@@ -30,7 +30,7 @@ namespace CONTACT
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
-            this.songsDataGridView = new System.Windows.Forms.DataGridView();
+            this.contactsDataGridView = new System.Windows.Forms.DataGridView();
             this.btn_delete = new System.Windows.Forms.Button();
             this.btn_save = new System.Windows.Forms.Button();
             this.btn_cancel = new System.Windows.Forms.Button();
@@ -41,23 +41,23 @@ namespace CONTACT
             this.isReadOnlyDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.contactBindingSource1 = new System.Windows.Forms.BindingSource(this.components);
             this.contactBindingSource = new System.Windows.Forms.BindingSource(this.components);
-            ((System.ComponentModel.ISupportInitialize)(this.songsDataGridView)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.contactsDataGridView)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.contactBindingSource1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.contactBindingSource)).BeginInit();
             this.SuspendLayout();
             // 
-            // songsDataGridView
+            // contactsDataGridView
             // 
-            this.songsDataGridView.AllowUserToAddRows = false;
-            this.songsDataGridView.AllowUserToDeleteRows = false;
-            this.songsDataGridView.AutoGenerateColumns = false;
-            this.songsDataGridView.BackgroundColor = System.Drawing.Color.LightBlue;
-            this.songsDataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this.songsDataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.contactsDataGridView.AllowUserToAddRows = false;
+            this.contactsDataGridView.AllowUserToDeleteRows = false;
+            this.contactsDataGridView.AutoGenerateColumns = false;
+            this.contactsDataGridView.BackgroundColor = System.Drawing.Color.LightBlue;
+            this.contactsDataGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.contactsDataGridView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.nameDataGridViewTextBoxColumn,
             this.passwordDataGridViewTextBoxColumn,
             this.isReadOnlyDataGridViewTextBoxColumn});
-            this.songsDataGridView.DataSource = this.contactBindingSource1;
+            this.contactsDataGridView.DataSource = this.contactBindingSource1;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.TopLeft;
             dataGridViewCellStyle1.BackColor = System.Drawing.Color.BlanchedAlmond;
             dataGridViewCellStyle1.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
@@ -65,18 +65,18 @@ namespace CONTACT
             dataGridViewCellStyle1.SelectionBackColor = System.Drawing.Color.White;
             dataGridViewCellStyle1.SelectionForeColor = System.Drawing.Color.Black;
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
-            this.songsDataGridView.DefaultCellStyle = dataGridViewCellStyle1;
-            this.songsDataGridView.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
-            this.songsDataGridView.Location = new System.Drawing.Point(31, 4);
-            this.songsDataGridView.Margin = new System.Windows.Forms.Padding(4);
-            this.songsDataGridView.Name = "songsDataGridView";
-            this.songsDataGridView.RowHeadersWidth = 51;
-            this.songsDataGridView.RowTemplate.Height = 24;
-            this.songsDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.songsDataGridView.Size = new System.Drawing.Size(601, 468);
-            this.songsDataGridView.TabIndex = 0;
-            this.songsDataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.songsDataGridView_CellClick);
-            this.songsDataGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.songsDataGridView_CellValueChanged);
+            this.contactsDataGridView.DefaultCellStyle = dataGridViewCellStyle1;
+            this.contactsDataGridView.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.contactsDataGridView.Location = new System.Drawing.Point(31, 4);
+            this.contactsDataGridView.Margin = new System.Windows.Forms.Padding(4);
+            this.contactsDataGridView.Name = "contactsDataGridView";
+            this.contactsDataGridView.RowHeadersWidth = 51;
+            this.contactsDataGridView.RowTemplate.Height = 24;
+            this.contactsDataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.contactsDataGridView.Size = new System.Drawing.Size(601, 468);
+            this.contactsDataGridView.TabIndex = 0;
+            this.contactsDataGridView.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.contactsDataGridView_CellClick);
+            this.contactsDataGridView.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.contactsDataGridView_CellValueChanged);
             // 
             // btn_delete
             // 
@@ -121,7 +121,7 @@ namespace CONTACT
             this.btn_new.TabIndex = 4;
             this.btn_new.Text = "New";
             this.btn_new.UseVisualStyleBackColor = true;
-            this.btn_new.Click += new System.EventHandler(this.button1_Click);
+            this.btn_new.Click += new System.EventHandler(this.btn_new_Click);
             // 
             // button1
             // 
@@ -132,7 +132,7 @@ namespace CONTACT
             this.button1.TabIndex = 6;
             this.button1.Text = "Reset Pass";
             this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // nameDataGridViewTextBoxColumn
             // 
@@ -183,13 +183,13 @@ namespace CONTACT
             this.Controls.Add(this.btn_cancel);
             this.Controls.Add(this.btn_save);
             this.Controls.Add(this.btn_delete);
-            this.Controls.Add(this.songsDataGridView);
+            this.Controls.Add(this.contactsDataGridView);
             this.Margin = new System.Windows.Forms.Padding(4);
             this.Name = "frm_contact";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Contact";
-            this.Load += new System.EventHandler(this.Form1_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.songsDataGridView)).EndInit();
+            this.Load += new System.EventHandler(this.frm_contact_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.contactsDataGridView)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.contactBindingSource1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.contactBindingSource)).EndInit();
             this.ResumeLayout(false);
@@ -198,7 +198,7 @@ namespace CONTACT
 
         #endregion
 
-        private System.Windows.Forms.DataGridView songsDataGridView;
+        private System.Windows.Forms.DataGridView contactsDataGridView;
         private System.Windows.Forms.Button btn_delete;
         private System.Windows.Forms.Button btn_save;
         private System.Windows.Forms.Button btn_cancel;

@@ -9,8 +9,8 @@ using UTILITY;
 namespace CONTACT
 {
     /// <summary>
-    /// One user record. GetLine writes it as "name,password,flag" and Form1_Load reads the same
-    /// order back, so Name and Password must not contain ',' or ';', which separate fields and
+    /// One user record. GetLine writes it as "name,password,flag" and frm_contact_Load reads the
+    /// same order back, so Name and Password must not contain ',' or ';', which separate fields and
     /// records.
     /// </summary>
     public class Contact
@@ -70,7 +70,7 @@ namespace CONTACT
 
         #endregion Variable
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frm_contact_Load(object sender, EventArgs e)
         {
             switch (GlobalVar.lanGuage)
             {
@@ -86,18 +86,18 @@ namespace CONTACT
                     this.btn_new.Text = "增加联系人";
                     this.button1.Text = "重设密码";
                     this.Text = "联系人";
-                    this.songsDataGridView.Columns[0].HeaderText = "名字";
-                    this.songsDataGridView.Columns[1].HeaderText = "密码";
+                    this.contactsDataGridView.Columns[0].HeaderText = "名字";
+                    this.contactsDataGridView.Columns[1].HeaderText = "密码";
                     break;
             }
 
             // Keeps the grid to the three designer columns when a new data source is set.
-            this.songsDataGridView.AutoGenerateColumns = false;
-            this.songsDataGridView.ColumnHeadersDefaultCellStyle.BackColor = Color.Navy;
-            this.songsDataGridView.ColumnHeadersDefaultCellStyle.ForeColor = Color.White;
-            this.songsDataGridView.ColumnHeadersDefaultCellStyle.Font = new Font(this.songsDataGridView.Font, FontStyle.Bold);
-            this.songsDataGridView.GridColor = Color.Black;
-            this.songsDataGridView.MultiSelect = false;
+            this.contactsDataGridView.AutoGenerateColumns = false;
+            this.contactsDataGridView.ColumnHeadersDefaultCellStyle.BackColor = Color.Navy;
+            this.contactsDataGridView.ColumnHeadersDefaultCellStyle.ForeColor = Color.White;
+            this.contactsDataGridView.ColumnHeadersDefaultCellStyle.Font = new Font(this.contactsDataGridView.Font, FontStyle.Bold);
+            this.contactsDataGridView.GridColor = Color.Black;
+            this.contactsDataGridView.MultiSelect = false;
 
             // A trailing ';' yields an empty last element, which is skipped. Every other element
             // needs three fields with an integer third field, or the load throws.
@@ -125,9 +125,9 @@ namespace CONTACT
             source = null;
             source = new BindingSource();
             source.DataSource = this.Contacts;
-            this.songsDataGridView.DataSource = source;
-            this.songsDataGridView.Columns[0].DisplayIndex = 0;
-            this.songsDataGridView.Columns[1].DisplayIndex = 1;
+            this.contactsDataGridView.DataSource = source;
+            this.contactsDataGridView.Columns[0].DisplayIndex = 0;
+            this.contactsDataGridView.Columns[1].DisplayIndex = 1;
 
         }
 
@@ -142,7 +142,7 @@ namespace CONTACT
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
             }
-            else if (songsDataGridView.Rows.Count == 0)
+            else if (contactsDataGridView.Rows.Count == 0)
             {
                 contactStr = "";
                 this.DialogResult = DialogResult.OK;
@@ -170,7 +170,7 @@ namespace CONTACT
         /// Wired to btn_new. Names are trimmed and lowercased before the duplicate check, so "Bob "
         /// is taken as the new name "bob". New users get an empty password and flag 0.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_new_Click(object sender, EventArgs e)
         {
             string userName = "";
             switch (GlobalVar.lanGuage)
@@ -225,9 +225,9 @@ namespace CONTACT
         /// Wired to button1 (Reset Pass). Clears the current user's password to empty; "admin" is
         /// refused by exact name match.
         /// </summary>
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
-            if (songsDataGridView.SelectedRows.Count > 0)
+            if (contactsDataGridView.SelectedRows.Count > 0)
             {
                 switch (GlobalVar.lanGuage)
                 {
@@ -241,7 +241,7 @@ namespace CONTACT
                         break;
                 }
 
-                Contact item = (songsDataGridView.CurrentRow.DataBoundItem as Contact);
+                Contact item = (contactsDataGridView.CurrentRow.DataBoundItem as Contact);
                 if (item.Name == "admin")
                 {
                     switch (GlobalVar.lanGuage)
@@ -264,7 +264,7 @@ namespace CONTACT
 
                 // Unbinding first and then rebinding to a fresh source makes the cleared password
                 // show in the grid.
-                this.songsDataGridView.DataSource = null;
+                this.contactsDataGridView.DataSource = null;
                 PopulateDataGridView();
             }
         }
@@ -301,7 +301,7 @@ namespace CONTACT
         private void btn_delete_Click(object sender, EventArgs e)
         {
 
-            if (songsDataGridView.SelectedRows.Count > 0)
+            if (contactsDataGridView.SelectedRows.Count > 0)
             {
                 switch (GlobalVar.lanGuage)
                 {
@@ -319,7 +319,7 @@ namespace CONTACT
                         break;
                 }
 
-                Contact item = (songsDataGridView.CurrentRow.DataBoundItem as Contact);
+                Contact item = (contactsDataGridView.CurrentRow.DataBoundItem as Contact);
                 if (item.Name == "admin")
                 {
                     MessageBox.Show(s3);
@@ -333,14 +333,14 @@ namespace CONTACT
             }
         }
 
-        private void songsDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
+        private void contactsDataGridView_CellClick(object sender, DataGridViewCellEventArgs e)
         {
         }
 
         /// <summary>
         /// An edit in the grid, such as the read-only check box, is a change as well.
         /// </summary>
-        private void songsDataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        private void contactsDataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             isChanged = true;
         }
