@@ -38,12 +38,12 @@ namespace WelriVik.Tests
             List<string> messages = Ui.Run(() =>
             {
                 user.Text = "carl";
-                Ui.Click(form, "button1_Click");
+                Ui.Click(form, "OK_Click");
                 user.Text = "Bob";
                 password.Text = "no";
-                Ui.Click(form, "button1_Click");
+                Ui.Click(form, "OK_Click");
                 password.Text = "pw";
-                Ui.Click(form, "button1_Click");
+                Ui.Click(form, "OK_Click");
             });
             Assert.Equal(new[] { "Wrong user name.", "Wrong password." }, messages);
             Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -55,7 +55,7 @@ namespace WelriVik.Tests
         public void Admin_may_log_in_with_the_usb_key()
         {
             password.Text = Env.UsbKey;
-            Assert.Empty(Ui.Run(() => Ui.Click(form, "button1_Click")));
+            Assert.Empty(Ui.Run(() => Ui.Click(form, "OK_Click")));
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.False(GlobalVar.READONLY);
         }

@@ -122,7 +122,7 @@ namespace WelriVik
             OK.TabStop = false;
             OK.Text = "OK";
             OK.UseVisualStyleBackColor = true;
-            OK.Click += new System.EventHandler(this.button1_Click);
+            OK.Click += new System.EventHandler(this.OK_Click);
             // 
             // button2
             // 

@@ -364,7 +364,7 @@ namespace WelriVik
         #endregion
 
         #region Ok
-        private void button1_Click(object sender, EventArgs e)
+        private void OK_Click(object sender, EventArgs e)
         {
             switch (GlobalVar.lanGuage)
             {
@@ -725,27 +725,25 @@ namespace WelriVik
                             return;
                         }
 
-                    int jesse = 0;
-                    string[] thCkds = new string[3];
-                    int si = GlobalVar.maxFolderNo;
+                    int ret = 0;
+                    string[] elrorenFullNames = new string[3];
+                    int maxFolderNo = GlobalVar.maxFolderNo;
 
                     for (int i = 0; i < 3; i++)
                     {
-                        thCkds[i] = GlobalVar.rootFolder[i] + "\\myContact.con_" + i + GlobalVar.utility.CDGEXTENSION;
+                        elrorenFullNames[i] = GlobalVar.rootFolder[i] + "\\myContact.con_" + i + GlobalVar.utility.CDGEXTENSION;
                     }
 
-                    string[] th = new string[3];
-                    th = thCkds;
                     //check原文件
-                    string sourceFullName = GlobalVar.utility.ELRORENFullNameToSourceFullName(thCkds[GlobalVar.maxFolderNo]);
+                    string sourceFullName = GlobalVar.utility.ELRORENFullNameToSourceFullName(elrorenFullNames[GlobalVar.maxFolderNo]);
                     byte[] packets = null;
                     string contactStr = "";
                     if (GlobalVar.isOneToOne)
                     {
-                        if (File.Exists(th[0]))
+                        if (File.Exists(elrorenFullNames[0]))
                         {
                             //decrypt file to byte[]
-                            jesse = GlobalVar.utility.Decrypt(thCkds[0], sourceFullName, GlobalVar.SPLITNUM, si, true, out packets, true);
+                            ret = GlobalVar.utility.Decrypt(elrorenFullNames[0], sourceFullName, GlobalVar.SPLITNUM, maxFolderNo, true, out packets, true);
                             contactStr = GlobalVar.utility.GetString(packets);
                         }
                     }
@@ -754,7 +752,7 @@ namespace WelriVik
                         bool fileisOK = true;
                         for (int i = 0; i < 3; i++)
                         {
-                            if (!File.Exists(th[i]))
+                            if (!File.Exists(elrorenFullNames[i]))
                             {
                                 fileisOK = false;
                                 break;
@@ -763,7 +761,7 @@ namespace WelriVik
                         if (fileisOK)
                         {
                             //decrypt file to byte[]
-                            jesse = GlobalVar.utility.Decrypt(thCkds, sourceFullName, GlobalVar.SPLITNUM, si, true, out packets, true);
+                            ret = GlobalVar.utility.Decrypt(elrorenFullNames, sourceFullName, GlobalVar.SPLITNUM, maxFolderNo, true, out packets, true);
                             contactStr = GlobalVar.utility.GetString(packets);
                         }
                     }
@@ -779,19 +777,19 @@ namespace WelriVik
                         {
                             if (GlobalVar.isOneToOne)
                             {
-                                jesse = GlobalVar.utility.Delete_one(thCkds[0]);
+                                ret = GlobalVar.utility.Delete_one(elrorenFullNames[0]);
                             }
                             else
                             {
-                                jesse = GlobalVar.utility.Delete(thCkds);
+                                ret = GlobalVar.utility.Delete(elrorenFullNames);
                             }
                         }
                         else
                         {
                             //update packets to ckdfile
                             byte[] bytes = GlobalVar.utility.GetBytes(contactStr);
-                            if (GlobalVar.isOneToOne) jesse = GlobalVar.utility.Encrypt_one("", thCkds, GlobalVar.SPLITNUM, bytes, true);
-                            else jesse = GlobalVar.utility.Encrypt("", thCkds, GlobalVar.SPLITNUM, bytes, true);
+                            if (GlobalVar.isOneToOne) ret = GlobalVar.utility.Encrypt_one("", elrorenFullNames, GlobalVar.SPLITNUM, bytes, true);
+                            else ret = GlobalVar.utility.Encrypt("", elrorenFullNames, GlobalVar.SPLITNUM, bytes, true);
                         }
                         switch (GlobalVar.lanGuage)
                         {
