@@ -195,9 +195,9 @@ namespace WelriVik.Tests
                 File.WriteAllBytes(temp, new byte[] { 9 });
                 File.SetLastWriteTime(temp, DateTime.Now.AddMinutes(1));
                 // Where Windows hides extensions, Word shows the name without one.
-                Set(word, "objDoc", new WordShowing { Caption = "my.report" });
+                Set(word, "officeApp", new WordShowing { Caption = "my.report" });
                 Ui.Click(word, "button3_Click");
-                Set(word, "objDoc", null);
+                Set(word, "officeApp", null);
                 Directory.Delete(GlobalVar.rootFolder[1], true);
                 Ui.Click(word, "button3_Click");
                 Assert.False(word.IsDisposed);

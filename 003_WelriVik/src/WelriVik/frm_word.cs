@@ -29,7 +29,7 @@ namespace  WelriVik
         /// Holds the Office Application object, Word, Excel or PowerPoint according to docType, not
         /// the opened document.
         /// </summary>
-        private object objDoc = null;
+        private object officeApp = null;
         public string[] elrorenFullNames = new string[3];//full names of .elroren 
         /// <summary>
         /// Scratch message slots reused by every method, often with different meanings. Each method
@@ -181,12 +181,12 @@ namespace  WelriVik
                     if (docType == "word")
                     {
                         try {
-                            // objDoc holds the Word Application, not the document, so the cast
+                            // officeApp holds the Word Application, not the document, so the cast
                             // must match docType. A window caption that starts with the file name
                             // without extension shows the document, whether or not Word shows the
                             // extension. Example: "my.report.docx" matches the captions
                             // "my.report.docx" and "my.report".
-                            foreach (Microsoft.Office.Interop.Word.Window theWindow in ((Microsoft.Office.Interop.Word._Application)objDoc).Windows)
+                            foreach (Microsoft.Office.Interop.Word.Window theWindow in ((Microsoft.Office.Interop.Word._Application)officeApp).Windows)
                             {
                                 // Message the caption
                                 if (theWindow.Caption.StartsWith(Path.GetFileNameWithoutExtension(fileName)))
@@ -204,10 +204,10 @@ namespace  WelriVik
                     {
                         try
                         {
-                            foreach (Microsoft.Office.Interop.Excel.Workbook theWindow in ((Microsoft.Office.Interop.Excel._Application)objDoc).Workbooks)
+                            foreach (Microsoft.Office.Interop.Excel.Workbook theBook in ((Microsoft.Office.Interop.Excel._Application)officeApp).Workbooks)
                             {
                                 // Message the caption
-                                if (theWindow.Name==fileName)
+                                if (theBook.Name==fileName)
                                 {
                                     System.Windows.Forms.MessageBox.Show(e1);
                                     return;
@@ -600,14 +600,14 @@ namespace  WelriVik
                 // Existing documents take their part names from the node path. New ones got part 0
                 // from the name loop above.
                 elrorenFullNames = UTILITY.GlobalVar.utility.NodeFullPathToELRORENFullName(nodeFullPath, fileName, false);
-                UTILITY.StruRestoreFile dp = new UTILITY.StruRestoreFile();
-                dp.restoreFullName = restorFolder + "\\" + fileName;
-                dp.elrorenFullNames = elrorenFullNames;
-                dp.split = UTILITY.GlobalVar.SPLITNUM;
-                dp.maxFolderNo = UTILITY.GlobalVar.maxFolderNo;
+                UTILITY.StruRestoreFile theStruRestoreFile = new UTILITY.StruRestoreFile();
+                theStruRestoreFile.restoreFullName = restorFolder + "\\" + fileName;
+                theStruRestoreFile.elrorenFullNames = elrorenFullNames;
+                theStruRestoreFile.split = UTILITY.GlobalVar.SPLITNUM;
+                theStruRestoreFile.maxFolderNo = UTILITY.GlobalVar.maxFolderNo;
                 // An empty string means success. On any message Office is not started and the
                 // dialog stays open.
-                string msg = UTILITY.GlobalVar.utility.ProcessFile_restore(dp);
+                string msg = UTILITY.GlobalVar.utility.ProcessFile_restore(theStruRestoreFile);
                 if (msg != "") System.Windows.Forms.MessageBox.Show(msg, "Decrypt Error");
                 if (msg == "")
                 {
@@ -667,7 +667,7 @@ namespace  WelriVik
                 else theExcel.Workbooks.Open(fileFullName, true);
                 theExcel.Visible = true;
                 theExcel.WindowState = Microsoft.Office.Interop.Excel.XlWindowState.xlNormal;
-                objDoc = (object)theExcel;
+                officeApp = theExcel;
                 missOffice = false;
             }
             catch
@@ -694,7 +694,7 @@ namespace  WelriVik
                 Microsoft.Office.Interop.Word.Document theDoc = theDocs.Add();
                 Microsoft.Office.Interop.Word.Paragraphs theParagraphs = theDoc.Paragraphs;
                 Microsoft.Office.Interop.Word.Paragraph theParagraph = theParagraphs.Add();
-                Microsoft.Office.Interop.Word.Document theWord1 = theWord.ActiveDocument;
+                Microsoft.Office.Interop.Word.Document theActiveDoc = theWord.ActiveDocument;
                 object fileName1 = fileFullName;
                 object fileFormat = Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatDocument;
                 object LockComments = Missing.Value;
@@ -713,7 +713,7 @@ namespace  WelriVik
                 object AddBiDiMarks = Missing.Value;
                 // All arguments except the name and format are Missing, so Word applies its
                 // defaults.
-                theWord1.SaveAs(ref fileName1, ref fileFormat, ref LockComments,
+                theActiveDoc.SaveAs(ref fileName1, ref fileFormat, ref LockComments,
                 ref PassWord, ref AddToRecentFiles, ref WritePassword,
                 ref ReadOnlyRecommended, ref EmbedTrueTypeFonts,
                 ref SaveNativePictureFormat, ref SaveFormsData,
@@ -800,7 +800,7 @@ namespace  WelriVik
                         ref NoEncodingDialog, ref OpenConflictDocument);
                 }
                 theWord.Visible = true;
-                objDoc = (object)theWord;
+                officeApp = theWord;
                 missOffice = false;
             }
             catch
@@ -920,7 +920,7 @@ namespace  WelriVik
                 Microsoft.Office.Interop.PowerPoint.Presentation presentation;
                 if (UTILITY.GlobalVar.READONLY) presentation = presentations.Open(fileFullName, Microsoft.Office.Core.MsoTriState.msoTrue, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
                 else presentation = presentations.Open(fileFullName, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
-                objDoc = (object)theApp;
+                officeApp = theApp;
                 missOffice = false;
             }
             catch
@@ -936,7 +936,6 @@ namespace  WelriVik
         private void KillProcess(string processName)
         {
             //此进程既可以结束那些有图形界面的进程，也可以结束没有图形界面的进程
-            Process myproc = new Process();
             //得到所有打开的进程
             try
             {
