@@ -99,8 +99,8 @@ namespace UTILITY
             }
             try
             {
-                int aa = Convert.ToInt32(br.BaseStream.Length / 1000000);
-                if (aa > 0) this.memFailPoint = new MemoryFailPoint(aa); 
+                int sizeInMegabytes = Convert.ToInt32(br.BaseStream.Length / 1000000);
+                if (sizeInMegabytes > 0) this.memFailPoint = new MemoryFailPoint(sizeInMegabytes); 
             }
             catch (InsufficientMemoryException x)
             {
@@ -271,7 +271,7 @@ namespace UTILITY
             return returnValue;
         }
 
-        public string ProcessFile_restore(object a)
+        public string ProcessFile_restore(object struRestoreFile)
         {
             string fileNameNotFound = "", fileReadError = "", fileDecryptFailed = "", allTwoFilesNotFound = "", fileRestoreComplete = "",fileDeletedFromSourceFolder="",restoreFolderNotFound="",fileMissinOrRemove="",fileUploadingToCloud_restore="";
             switch (GlobalVar.lanGuage)
@@ -299,19 +299,19 @@ namespace UTILITY
                     fileUploadingToCloud_restore = " 文件正在上传至云。上传结束后重新解密。";
                     break;
             }
-            StruRestoreFile aa = a as StruRestoreFile;
+            StruRestoreFile restoreFile = struRestoreFile as StruRestoreFile;
 
             bool applyCheck = false;
             byte[] x_original;
             int decrypt = 0;
             if (GlobalVar.isOneToOne)
-                decrypt = this.Decrypt( aa.elrorenFullNames[0], aa.restoreFullName, aa.split, aa.maxFolderNo, applyCheck, out x_original,true);
+                decrypt = this.Decrypt( restoreFile.elrorenFullNames[0], restoreFile.restoreFullName, restoreFile.split, restoreFile.maxFolderNo, applyCheck, out x_original,true);
             else
-                decrypt = this.Decrypt(aa.elrorenFullNames, aa.restoreFullName, aa.split, aa.maxFolderNo, applyCheck, out x_original,true);
+                decrypt = this.Decrypt(restoreFile.elrorenFullNames, restoreFile.restoreFullName, restoreFile.split, restoreFile.maxFolderNo, applyCheck, out x_original,true);
             string returnString = "";
-            string restoreFileDir = Path.GetDirectoryName(aa.restoreFullName);
-            string restoreFileName = Path.GetFileName(aa.restoreFullName);
-            string elrorenName = Path.GetFileNameWithoutExtension(aa.elrorenFullNames[0]);
+            string restoreFileDir = Path.GetDirectoryName(restoreFile.restoreFullName);
+            string restoreFileName = Path.GetFileName(restoreFile.restoreFullName);
+            string elrorenName = Path.GetFileNameWithoutExtension(restoreFile.elrorenFullNames[0]);
             elrorenName = elrorenName.Substring(0, elrorenName.Length - 2);
             switch (decrypt)
             {
@@ -376,9 +376,9 @@ namespace UTILITY
             }
             int decrypt=0;
             if (GlobalVar.isOneToOne)
-                decrypt = this.Decrypt( elrorenFullNames[0], "", 3, 0, true, out x_original,true);
+                decrypt = this.Decrypt( elrorenFullNames[0], "", GlobalVar.SPLITNUM, 0, true, out x_original,true);
             else
-                decrypt = this.Decrypt( elrorenFullNames, "", 3, 0, true, out x_original,true);
+                decrypt = this.Decrypt( elrorenFullNames, "", GlobalVar.SPLITNUM, 0, true, out x_original,true);
             string returnString = "";
             string elrorenName = Path.GetFileNameWithoutExtension(elrorenFullNames[0]);
             elrorenName = elrorenName.Substring(0, elrorenName.Length - 2);
@@ -411,7 +411,7 @@ namespace UTILITY
              }
             return returnString;
         }
-        public string Process_Encrypt(object a,bool delsource = false)
+        public string Process_Encrypt(object struFile,bool delsource = false)
         {
             string spaceError = "", fileTooBig = "", fileReadError = "", fileEncryptedFaile = "", filenameDuplicate = "", fileEncryptSuccess = "",
                 fileMissingOrRemove="",fileUploadingToCloud_encrypt="";
@@ -437,15 +437,15 @@ namespace UTILITY
                     break;
             }
   
-            StruFile aa = a as StruFile;
+            StruFile file = struFile as StruFile;
             int encrypt;
             if (GlobalVar.isOneToOne)
-                encrypt = GlobalVar.utility.Encrypt_one(aa.fileFullName, aa.elrorenFullNames, aa.spit, null, true);
+                encrypt = GlobalVar.utility.Encrypt_one(file.fileFullName, file.elrorenFullNames, file.spit, null, true);
             else
-                encrypt = GlobalVar.utility.Encrypt(aa.fileFullName, aa.elrorenFullNames, aa.spit, null, true);
-            string sourceFileName = aa.fileFullName;
-            string destiFolder = Path.GetDirectoryName(aa.elrorenFullNames[0]);
-            string destiFileName = Path.GetFileNameWithoutExtension(aa.elrorenFullNames[0]);
+                encrypt = GlobalVar.utility.Encrypt(file.fileFullName, file.elrorenFullNames, file.spit, null, true);
+            string sourceFileName = file.fileFullName;
+            string destiFolder = Path.GetDirectoryName(file.elrorenFullNames[0]);
+            string destiFileName = Path.GetFileNameWithoutExtension(file.elrorenFullNames[0]);
             destiFileName = destiFileName.Substring(0, destiFileName.Length - 2);
             string retString = "";
             switch (encrypt)
@@ -501,9 +501,9 @@ namespace UTILITY
             }
             int encrypt;
             if (GlobalVar.isOneToOne)
-                encrypt = Encrypt_one("", elrorenFullNames, 3, bytes, true);
+                encrypt = Encrypt_one("", elrorenFullNames, GlobalVar.SPLITNUM, bytes, true);
             else
-                encrypt = Encrypt("", elrorenFullNames, 3, bytes, true);
+                encrypt = Encrypt("", elrorenFullNames, GlobalVar.SPLITNUM, bytes, true);
             string destiFolder = Path.GetDirectoryName(elrorenFullNames[0]);
             string destiFileName = Path.GetFileNameWithoutExtension(elrorenFullNames[0]);
             destiFileName = destiFileName.Substring(0, destiFileName.Length - 2);
@@ -547,7 +547,6 @@ namespace UTILITY
             }
 
             //read file bytes
-            string[] fileNameArray = new string[3];
             returnValue = 0;
             if (single1 == null)
             {
@@ -572,7 +571,7 @@ namespace UTILITY
             long[][] returnInt = null;
             long keyOriginal = 0;
 
-            if (splitNum == 3)
+            if (splitNum == GlobalVar.SPLITNUM)
             {
                 keyOriginal = Convert.ToInt64(KEY);
             }
@@ -672,18 +671,15 @@ namespace UTILITY
             }
             if (returnInt == null) return -3;
             //save encrypted files
-            string[] fileNameArray = new string[3];
-            fileNameArray = elrorenFullNames;
-
-            if (!SaveBytes<long>(fileNameArray[2], returnInt[2]))
+            if (!SaveBytes<long>(elrorenFullNames[2], returnInt[2]))
             {
                 return -5;
             }
-            if (!SaveBytes<long>(fileNameArray[1], returnInt[1]))
+            if (!SaveBytes<long>(elrorenFullNames[1], returnInt[1]))
             {
                 return -5;
             }
-            if (!SaveBytes<long>(fileNameArray[0], returnInt[0]))
+            if (!SaveBytes<long>(elrorenFullNames[0], returnInt[0]))
             {
                 return -5;
             }
@@ -706,8 +702,8 @@ namespace UTILITY
             }
             x_original = null;
             int valid = 0;
-            int crazyone = -1;
-            if (splitNum == 3) crazyone = 3;
+            int keyShare = -1;
+            if (splitNum == GlobalVar.SPLITNUM) keyShare = 3;
             long[][] Y = new long[4][];
             long len = 0;
             long[] X = GetBytesFromFile<long>(elrorenFileName);
@@ -753,7 +749,7 @@ namespace UTILITY
 
             for (int i = 0; i < 4; i++)
             {
-                if (i != crazyone)
+                if (i != keyShare)
                 {
                     len = Y[i].Length;
                     for (int j = 0; j < 4; j++)
@@ -1332,14 +1328,12 @@ namespace UTILITY
                 elrorenFullNames[i] = GlobalVar.rootFolder[i] + "\\myContact.con_" + i.ToString() + GlobalVar.utility.CDGEXTENSION;
             }
 
-            string[] fileNameArray = new string[3];
-            fileNameArray = elrorenFullNames;
             string elrorenFullName = GlobalVar.utility.ELRORENFullNameToSourceFullName(elrorenFullNames[GlobalVar.maxFolderNo]);
             byte[] x_original;
             string lstStr = "";
             if (GlobalVar.isOneToOne)
             {
-                if (File.Exists(fileNameArray[0]))
+                if (File.Exists(elrorenFullNames[0]))
                 {
                     ret = GlobalVar.utility.Decrypt(elrorenFullNames[0], elrorenFullName, GlobalVar.SPLITNUM, maxFolderNo, true, out x_original,true);
                     if (ret != 0) return null;
@@ -1363,7 +1357,7 @@ namespace UTILITY
                 bool filesFound = true;
                 for (int i = 0; i < 3; i++)
                 {
-                    if (!File.Exists(fileNameArray[i]))
+                    if (!File.Exists(elrorenFullNames[i]))
                     {
                         filesFound = false;
                         break;
