@@ -69,7 +69,7 @@ namespace WelriVik.Tests
         {
             Env.Setup();
             string[] parts = GlobalVar.utility.NodeFullPathToELRORENFullName(GlobalVar.rootFolder, "gone.docx");
-            StruFile missingSource = new StruFile { fileFullName = Path.Combine(GlobalVar.tempFolder, "gone.docx"), elrorenFullNames = parts, spit = 3 };
+            StruFile missingSource = new StruFile { fileFullName = Path.Combine(GlobalVar.tempFolder, "gone.docx"), elrorenFullNames = parts, split = GlobalVar.SPLITNUM };
             Assert.Equal("gone.docx Read source file failed.", GlobalVar.utility.Process_Encrypt(missingSource));
 
             Directory.Delete(GlobalVar.rootFolder[1]);

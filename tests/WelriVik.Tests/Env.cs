@@ -66,7 +66,7 @@ namespace WelriVik.Tests
             string plain = Path.Combine(GlobalVar.tempFolder, fileName);
             File.WriteAllBytes(plain, content);
             string[] parts = GlobalVar.utility.NodeFullPathToELRORENFullName(GlobalVar.rootFolder, fileName);
-            string msg = GlobalVar.utility.Process_Encrypt(new StruFile { fileFullName = plain, elrorenFullNames = parts, spit = GlobalVar.SPLITNUM }, true);
+            string msg = GlobalVar.utility.Process_Encrypt(new StruFile { fileFullName = plain, elrorenFullNames = parts, split = GlobalVar.SPLITNUM }, true);
             if (msg != "") throw new InvalidOperationException(msg);
             return parts;
         }

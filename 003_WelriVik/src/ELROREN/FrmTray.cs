@@ -67,7 +67,6 @@ namespace ELROREN
         private void OnExit(object sender, EventArgs e)
         {
             String s = "";
-            String s2 = "";
 
             switch (GlobalVar.lanGuage)
             {

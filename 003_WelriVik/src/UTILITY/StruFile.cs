@@ -7,7 +7,7 @@ namespace UTILITY
     {
         public string fileFullName;
         public string[] elrorenFullNames;
-        public int spit;
+        public int split;
     }
 
     /// <summary>

@@ -440,9 +440,9 @@ namespace UTILITY
             StruFile file = struFile as StruFile;
             int encrypt;
             if (GlobalVar.isOneToOne)
-                encrypt = GlobalVar.utility.Encrypt_one(file.fileFullName, file.elrorenFullNames, file.spit, null, true);
+                encrypt = GlobalVar.utility.Encrypt_one(file.fileFullName, file.elrorenFullNames, file.split, null, true);
             else
-                encrypt = GlobalVar.utility.Encrypt(file.fileFullName, file.elrorenFullNames, file.spit, null, true);
+                encrypt = GlobalVar.utility.Encrypt(file.fileFullName, file.elrorenFullNames, file.split, null, true);
             string sourceFileName = file.fileFullName;
             string destiFolder = Path.GetDirectoryName(file.elrorenFullNames[0]);
             string destiFileName = Path.GetFileNameWithoutExtension(file.elrorenFullNames[0]);

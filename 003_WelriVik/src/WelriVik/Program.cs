@@ -27,7 +27,7 @@ namespace WelriVik
                 entry= args[0].ToUpper().Trim();
             
             string s1 = "";
-            m = new Mutex(true, Application.ProductName.ToString(), out ret);
+            m = new Mutex(true, Application.ProductName, out ret);
             if (ret)
             {
                 if (entry != "")
@@ -149,7 +149,7 @@ namespace WelriVik
                 }
             }
             else
-                MessageBox.Show("Application " + Application.ProductName.ToString() + " already running");
+                MessageBox.Show("Application " + Application.ProductName + " already running");
         }
     }
 }

@@ -1035,7 +1035,7 @@ namespace  WelriVik
             theStruFile.elrorenFullNames = elrorenFullNames;
             // Split count for the encrypted parts comes from the global setting, as it does for
             // restore.
-            theStruFile.spit = UTILITY.GlobalVar.SPLITNUM;
+            theStruFile.split = UTILITY.GlobalVar.SPLITNUM;
             string msg = UTILITY.GlobalVar.utility.Process_Encrypt(theStruFile, true);
             if (msg != "") System.Windows.Forms.MessageBox.Show(msg, "Encrypt Error");
             if (msg == "")

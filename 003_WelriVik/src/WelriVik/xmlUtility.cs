@@ -16,11 +16,11 @@ namespace WelriVik
     {
         public static String xmlfileFullName;
 
-        public static String ReadXml(String attributeNname)
+        public static String ReadXml(String attributeName)
         {
             XElement xmldoc = GlobalVar.xmldoc;
             var query = from el in xmldoc.Elements("para")
-                        where (string)el.Attribute("name") == attributeNname
+                        where (string)el.Attribute("name") == attributeName
                         select el;
 
             XElement element1 = query.FirstOrDefault();
@@ -30,9 +30,9 @@ namespace WelriVik
             {
                 // lanGuage 0 selects English; any other value selects Chinese.
                 if (GlobalVar.lanGuage == 0)
-                    MessageBox.Show("Read " + attributeNname + " failed.", "XML file wrong");
+                    MessageBox.Show("Read " + attributeName + " failed.", "XML file wrong");
                 else
-                    MessageBox.Show("读取 " + attributeNname + " 失败.", "XML文件错");
+                    MessageBox.Show("读取 " + attributeName + " 失败.", "XML文件错");
                 Environment.Exit(0);
             }
 

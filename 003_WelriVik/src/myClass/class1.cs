@@ -260,7 +260,6 @@ namespace myClass
         public void MatMulti(long[,] taLeft, long[] taRight)
         {
             int LR = taLeft.GetLength(0);//行数
-            int LC = taRight.GetLength(0);//列数
             int i, j;
 
             long[] result = new long[LR];
