@@ -11,7 +11,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Job 15: the cipher store, through Utility as the program calls it.
+    /// The cipher store, through Utility as the program calls it.
     /// </summary>
     public class CipherStoreTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Job 17: DoMux splits bytes into four Hadamard shares; DoDMux rebuilds one lost share.
+    /// DoMux splits bytes into four Hadamard shares; DoDMux rebuilds one lost share.
     /// </summary>
     public class Class1Tests
     {

@@ -11,7 +11,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Jobs 4 to 11 from the login's menu. The login is made as the program makes it, and its
+    /// The login and its menu. The login is made as the program makes it, and its
     /// licence check refuses, since no key file ships; the test then sets GlobalVar and the users
     /// as a login that passed would, and uses the login's own handlers.
     /// </summary>

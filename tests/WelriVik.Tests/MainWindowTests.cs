@@ -11,7 +11,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Jobs 12 to 14: the main window FrmED_1, frm_word and the tray.
+    /// The main window FrmED_1, frm_word and the tray.
     /// </summary>
     public class MainWindowTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Jobs 1 to 3: the start, with and without an argument, one copy at a time.
+    /// The start, with and without an argument, one copy at a time.
     /// </summary>
     public class ProgramTests
     {

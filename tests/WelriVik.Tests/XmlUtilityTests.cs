@@ -6,7 +6,7 @@ using Xunit;
 namespace WelriVik.Tests
 {
     /// <summary>
-    /// Job 16: parameters.xml is made with its defaults, read and updated.
+    /// parameters.xml is made with its defaults, read and updated.
     /// </summary>
     public class XmlUtilityTests
     {
