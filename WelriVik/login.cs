@@ -381,8 +381,8 @@ namespace WelriVik
             string loginName = txtUsr.Text.Trim().ToLower();
 
             //check login name
-            Contact login = lstContacts.FirstOrDefault(o => o.Name == loginName);
-            if (loginName == "" || login == null)
+            Contact contact = lstContacts.FirstOrDefault(o => o.Name == loginName);
+            if (loginName == "" || contact == null)
             {
                 MessageBox.Show(e1);
             }
@@ -391,7 +391,7 @@ namespace WelriVik
                 //password number
                 if (txtUsr.Text.Trim() == "admin")
                 {
-                    if (login.Password != txtPwd.Text.Trim() && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
+                    if (contact.Password != txtPwd.Text.Trim() && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
                     {
                         MessageBox.Show(e2);
                         return;
@@ -399,14 +399,14 @@ namespace WelriVik
                 }
                 else
                 {
-                    if (login.Password != txtPwd.Text.Trim())
+                    if (contact.Password != txtPwd.Text.Trim())
                     {
                         MessageBox.Show(e2);
                         return;
                     }
                 }
 
-                if (login.IsReadOnly == 1) GlobalVar.READONLY = true;
+                if (contact.IsReadOnly == 1) GlobalVar.READONLY = true;
                 else GlobalVar.READONLY = false;
 
                 GlobalVar.login_name = txtUsr.Text.Trim();
@@ -638,8 +638,8 @@ namespace WelriVik
                 }
 
                 // check password
-                Contact login = lstContacts.FirstOrDefault(o => o.Name == "admin");
-                if (txtPwd.Text.Trim() != login.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
+                Contact admin = lstContacts.FirstOrDefault(o => o.Name == "admin");
+                if (txtPwd.Text.Trim() != admin.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
                 {
                     MessageBox.Show(e3);
                     return;
@@ -710,8 +710,8 @@ namespace WelriVik
                 }
 
                 // check password
-                Contact login = lstContacts.FirstOrDefault(o => o.Name == "admin");
-                if (txtPwd.Text.Trim() != login.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
+                Contact admin = lstContacts.FirstOrDefault(o => o.Name == "admin");
+                if (txtPwd.Text.Trim() != admin.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
                 {
                     MessageBox.Show(e3);
                     return;
@@ -894,8 +894,8 @@ namespace WelriVik
                 }
 
                 // check password
-                Contact login = lstContacts.FirstOrDefault(o => o.Name == "admin");
-                if (txtPwd.Text.Trim() != login.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
+                Contact admin = lstContacts.FirstOrDefault(o => o.Name == "admin");
+                if (txtPwd.Text.Trim() != admin.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
                 {
                     MessageBox.Show(e3);
                     return;
@@ -957,8 +957,8 @@ namespace WelriVik
                 }
 
                 // check password
-                Contact login = lstContacts.FirstOrDefault(o => o.Name == "admin");
-                if (txtPwd.Text.Trim() != login.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
+                Contact admin = lstContacts.FirstOrDefault(o => o.Name == "admin");
+                if (txtPwd.Text.Trim() != admin.Password && txtPwd.Text.Trim() != GlobalVar.utility.usbKey)
                 {
                     MessageBox.Show(e3);
                     return;
